@@ -68,8 +68,9 @@ public static class Game
 		Console.WriteLine ("scene " + Engine.Scene + ", skybox " + (RenderSettings.skybox?.name ?? "none"));
 		foreach (var o in Engine.Objects.Where (o => o.activeInHierarchy)) {
 			var seen = "  " + o.name;
-			if (o.GetComponent<Text> () != null)
-				seen += " \"" + o.GetComponent<Text> ().text + "\"";
+			var text = o.GetComponent<Text> ();
+			if (text != null)
+				seen += " \"" + text.text + "\"";
 			if (o.transform.localScale.x != 1)
 				seen += " scale " + o.transform.localScale.x;
 			var renderer = o.GetComponent<Renderer> ();
