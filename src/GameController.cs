@@ -181,7 +181,6 @@ public class GameController : MonoBehaviour
 		if (counter == 3) {
 			
 			LevelFailed ();
-			StartCoroutine (Delay ());
 		}
 	}
 
