@@ -34,9 +34,9 @@ public class LevelObjectives : MonoBehaviour
 	}
 	void Update (){}
 
-	void OnTriggerEnter (Collider stay){
+	void OnTriggerEnter (Collider col){
 
-	if (stay.gameObject.tag=="car") {
+	if (col.gameObject.tag=="car") {
 			if(NextTarget!=null){
 				NextTarget.SetActive(true);
 	if(this.gameObject.name.Equals("BarriorInside")){
@@ -55,7 +55,7 @@ public class LevelObjectives : MonoBehaviour
 				this.gameObject.GetComponent<Renderer>().enabled=false;
 				this.gameObject.transform.GetChild (0).gameObject.SetActive (false);
 				// Freezes the bike's rigidbody at the finish.
-				stay.GetComponentInParent<Rigidbody> ().isKinematic = true;
+				col.GetComponentInParent<Rigidbody> ().isKinematic = true;
 				GameObject.Find ("GameController").GetComponent<GameController> ().SendMessage ("LevelCompleted");
 			}
 		}
