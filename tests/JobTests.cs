@@ -179,7 +179,7 @@ public class JobTests
 		for (int level = 1; level <= 10; level++) {
 			Ride (level);
 			TapOk ();
-			Game.Wait (0.02f);
+			Game.Wait (Engine.FrameSeconds);
 			var targets = Component<LevelObjectivesManager> ("LevelObjectivesManager").Level_Objectives;
 			Assert.Equal (new [] { "Target" + level }, targets.Where (t => t.activeSelf).Select (t => t.name));
 			Assert.Equal (level >= 5, Shown ("BarriorInside"));
@@ -194,7 +194,7 @@ public class JobTests
 	{
 		Ride (1);
 		TapOk ();
-		Game.Wait (0.02f);
+		Game.Wait (Engine.FrameSeconds);
 		Game.Tap ("GameController", "PauseAction");
 		Assert.True (Shown ("PauseDialogue"));
 		Assert.False (Shown ("BikeCanvas"));
